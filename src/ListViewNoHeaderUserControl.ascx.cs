@@ -83,9 +83,6 @@ namespace LanmeTia
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            string strErrMessage = string.Empty;
-            string strListID = string.Empty;
-
             try
             {
                 //Default Web URL
@@ -116,8 +113,6 @@ namespace LanmeTia
                             showMessage("Please specify valid site relative list view URL. Current value is (" + HttpUtility.HtmlEncode(ListViewUrl) + ")");
                             return;
                         }
-
-                        SPQuery oQuery = oListView.Query;
 
                         //Render List View As HTML
                         string HTML = oListView.RenderAsHtml(/*workspaceMode*/false, /*renderStandalone*/false, /*docLibUrl*/ListViewUrl);

@@ -116,10 +116,6 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPQuery
-    {
-    }
-
     public class SPView
     {
         private readonly XElement _view;
@@ -132,11 +128,6 @@ namespace Microsoft.SharePoint
         public SPList ParentList
         {
             get { return new SPList(_view.Parent); }
-        }
-
-        public SPQuery Query
-        {
-            get { return new SPQuery(); }
         }
 
         /// <summary>
